@@ -272,7 +272,7 @@ namespace Raldevik
                         {
                             Value = vDataRow[vColumn].ToString();
                         }
-                        if (string.IsNullOrEmpty(Line) == true)
+                        if (vColumn.Ordinal == 0)
                         {
                             Line = string.Format("{0}", Value);
                         }
@@ -304,6 +304,8 @@ namespace Raldevik
                 Table.Rows.Clear();
                 gridControl1.RefreshDataSource();
                 Send(string.Format("10,{0}%y",Database.Number)); //Clear database
+                // The scale sends nothing back but the echo, so timer2 disconnects a second later.
+                timer2.Enabled = true;
             }
             catch (Exception e)
             {
@@ -481,7 +483,7 @@ namespace Raldevik
                     // columns in double quotes, and a null value is sent as an empty field.
                     for (int j = 0; j < Table.Columns.Count; j++)
                     {
-                        if (string.IsNullOrEmpty(Data) == false)
+                        if (j > 0)
                         {
                             Data += ",";
                         }
@@ -665,6 +667,7 @@ namespace Raldevik
 
         private void timer2_Tick(object sender, EventArgs e)
         {
+            timer2.Enabled = false;
             Disconnect();
         }
 
