@@ -24,6 +24,19 @@ namespace DevExpress.XtraGrid
         }
 
         /// <summary>
+        /// Mono's DataView reports a row made by AddNew as added a second time when it is committed,
+        /// and DataGridView then shows it twice; re-reading the table before painting drops the copy.
+        /// </summary>
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            if (BoundRows != null && Rows.Count > BoundRows.Count)
+            {
+                RefreshDataSource();
+            }
+            base.OnPaint(e);
+        }
+
+        /// <summary>
         /// Re-reads the bound table, so rows changed behind the grid's back are shown.
         /// </summary>
         public void RefreshDataSource()

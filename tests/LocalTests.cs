@@ -42,6 +42,7 @@ namespace DataEditorTests
                     harness.Click(EndEdit);
                 }
                 Assert.Equal(new object[] { "Apple", "Pear" }, harness.Table.Rows.Cast<System.Data.DataRow>().Select(row => row["Name"]));
+                Assert.True(harness.WaitFor(() => grid.Rows.Count == 2));
                 harness.Click(First);
                 Assert.Equal(0, grid.CurrentRow.Index);
                 harness.Click(Last);
