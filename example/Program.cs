@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.Xpo;
 using Raldevik;
@@ -18,7 +19,7 @@ static class Program
         foreach (string arg in args)
         {
             string[] setting = arg.Split(new[] { '=' }, 2);
-            var property = typeof(Indicator).GetProperty(setting[0]);
+            PropertyInfo property = typeof(Indicator).GetProperty(setting[0]);
             property.SetValue(indicator, property.PropertyType.IsEnum ? Enum.Parse(property.PropertyType, setting[1]) : Convert.ChangeType(setting[1], property.PropertyType));
         }
         Database database = new Database(session) { Name = "Products", Number = 1, Indicator = indicator };
