@@ -68,24 +68,24 @@ namespace DevExpress.XtraEditors
             CustomButtons = new NavigatorCustomButtons(navigator);
         }
 
-        NavigatorButton Add(string hint, Action<GridControl, CurrencyManager> act)
+        NavigatorButtonBase Add(string hint, Action<GridControl, CurrencyManager> act)
         {
-            NavigatorButton button = new NavigatorButton(hint, act);
+            NavigatorButtonBase button = new NavigatorButtonBase(hint, act);
             navigator.Add(button);
             return button;
         }
 
-        public NavigatorButton Append { get; }
-        public NavigatorButton CancelEdit { get; }
-        public NavigatorButton Edit { get; }
-        public NavigatorButton EndEdit { get; }
-        public NavigatorButton First { get; }
-        public NavigatorButton Last { get; }
-        public NavigatorButton Next { get; }
-        public NavigatorButton NextPage { get; }
-        public NavigatorButton Prev { get; }
-        public NavigatorButton PrevPage { get; }
-        public NavigatorButton Remove { get; }
+        public NavigatorButtonBase Append { get; }
+        public NavigatorButtonBase CancelEdit { get; }
+        public NavigatorButtonBase Edit { get; }
+        public NavigatorButtonBase EndEdit { get; }
+        public NavigatorButtonBase First { get; }
+        public NavigatorButtonBase Last { get; }
+        public NavigatorButtonBase Next { get; }
+        public NavigatorButtonBase NextPage { get; }
+        public NavigatorButtonBase Prev { get; }
+        public NavigatorButtonBase PrevPage { get; }
+        public NavigatorButtonBase Remove { get; }
         public NavigatorCustomButtons CustomButtons { get; }
 
         public ImageList ImageList
@@ -126,14 +126,6 @@ namespace DevExpress.XtraEditors
         {
             get { return Item.Available; }
             set { Item.Available = value; }
-        }
-    }
-
-    public class NavigatorButton : NavigatorButtonBase
-    {
-        internal NavigatorButton(string hint, Action<GridControl, CurrencyManager> act)
-            : base(hint, act)
-        {
         }
     }
 

@@ -29,9 +29,10 @@ namespace DevExpress.XtraGrid
         /// </summary>
         protected override void OnPaint(PaintEventArgs e)
         {
-            if (BoundRows != null && Rows.Count > BoundRows.Count)
+            CurrencyManager rows = BoundRows;
+            if (rows != null && Rows.Count > rows.Count)
             {
-                RefreshDataSource();
+                rows.Refresh();
             }
             base.OnPaint(e);
         }
