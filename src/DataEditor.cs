@@ -2,6 +2,7 @@ using DevExpress.XtraEditors;
 using System;
 using System.Data;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -218,7 +219,7 @@ namespace Raldevik
                                 {
                                     if (Table.Columns.IndexOf(Header) >= 0)
                                     {
-                                        vDataRow[Header] = Convert.ChangeType(Value, Table.Columns[Header].DataType);
+                                        vDataRow[Header] = Convert.ChangeType(Value, Table.Columns[Header].DataType, CultureInfo.InvariantCulture);
                                     }
                                 }
                             }
@@ -262,15 +263,15 @@ namespace Raldevik
                     foreach (DataColumn vColumn in Table.Columns)
                     {
                         // Null cells are written as empty fields, which ImportData reads back as
-                        // DBNull. Values are written without quoting, in the current culture's
-                        // format.
+                        // DBNull. Values are written without quoting, in the invariant culture's
+                        // format, so a decimal comma never splits a field.
                         if (vDataRow.IsNull(vColumn) == true)
                         {
                             Value = string.Empty;
                         }
                         else
                         {
-                            Value = vDataRow[vColumn].ToString();
+                            Value = Convert.ToString(vDataRow[vColumn], CultureInfo.InvariantCulture);
                         }
                         if (vColumn.Ordinal == 0)
                         {
@@ -406,10 +407,11 @@ namespace Raldevik
                 PetTheDog();
                 timer1.Enabled = true;
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                MessageBox.Show(e.Message);
+                // The caller reports the error and stops, so nothing more goes to a broken link.
                 Disconnect();
+                throw;
             }
         }
 
@@ -447,6 +449,7 @@ namespace Raldevik
 
         private void Download()
         {
+            bool complete = false;
             try
             {
                 if (Connect() == false)
@@ -470,6 +473,12 @@ namespace Raldevik
                 // completes, and "ENDofDB" is still sent after a cancel.
                 for (int i = 0; i < Table.Rows.Count; i++)
                 {
+                    // XOFF holds the next record until XON, a cancel or the watchdog's time out.
+                    while (Paused == true && Canceled == false && timer1.Enabled == true)
+                    {
+                        Application.DoEvents();
+                        System.Threading.Thread.Sleep(10);
+                    }
                     if (Canceled == true)
                     {
                         break;
@@ -497,7 +506,7 @@ namespace Raldevik
                         }
                         if (vDataRow.IsNull(vDataColumn) == false)
                         {
-                            Data += vDataRow[vDataColumn].ToString();
+                            Data += Convert.ToString(vDataRow[vDataColumn], CultureInfo.InvariantCulture);
                         }
                         if (vDataColumn.DataType == typeof(string))
                         {
@@ -516,6 +525,7 @@ namespace Raldevik
                     }
                 }
                 Send("ENDofDB\r\n");  //End transfer
+                complete = true;
             }
             catch (Exception e)
             {
@@ -527,7 +537,10 @@ namespace Raldevik
                 Status = "Idle";
                 barEditItem1.EditValue = 0;
                 barButtonItem1.Enabled = false;
-                MessageBox.Show("Transfer complete");
+                if (complete == true)
+                {
+                    MessageBox.Show("Transfer complete");
+                }
                 Disconnect();
             }
         }
@@ -624,9 +637,9 @@ namespace Raldevik
                 {
                     DataColumn vDataColumn = Table.Columns[i];
                     // Double quotes are trimmed so that records sent with UseQuotes come back as
-                    // bare text. Convert.ChangeType parses with the current culture, so the
-                    // decimal separator depends on the machine.
-                    vDataRow[vDataColumn] = Convert.ChangeType(Value.Trim(new char[] { '"' }), vDataColumn.DataType);
+                    // bare text. Convert.ChangeType parses with the invariant culture, as Download
+                    // sends.
+                    vDataRow[vDataColumn] = Convert.ChangeType(Value.Trim(new char[] { '"' }), vDataColumn.DataType, CultureInfo.InvariantCulture);
                 }
             }
             Table.Rows.Add(vDataRow);

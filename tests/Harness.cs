@@ -19,8 +19,8 @@ using Raldevik.Database;
 namespace DataEditorTests
 {
     /// <summary>
-    /// A DataEditor on a shown form, bound to four columns made out of Index order as the example does.
-    /// Every message box is answered by Answer (Yes or OK by default) and its text kept in Messages.
+    /// A DataEditor on a shown form, bound to four columns made out of Index order as the example does,
+    /// in a culture whose decimal separator is a comma. Every message box is answered by Answer (Yes or OK by default) and its text kept in Messages.
     /// </summary>
     sealed class Harness : IDisposable
     {
@@ -34,6 +34,7 @@ namespace DataEditorTests
 
         public Harness()
         {
+            Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
             Session session = new Session();
             Indicator = new Indicator(session) { Name = "Scale", Host = "127.0.0.1" };
             Database = new Database(session) { Number = 1, Indicator = Indicator };

@@ -32,6 +32,25 @@ namespace DataEditorTests
         }
 
         [Fact]
+        public void DownloadThatFailsStopsAndDoesNotSayComplete()
+        {
+            using (Peer refusing = new Peer(command => null))
+            using (Peer closing = new Peer(command => throw new Exception()))
+            using (Harness harness = new Harness())
+            {
+                harness.Indicator.Delay = 50;
+                harness.Rows(Enumerable.Range(1, 10).Select(code => new object[] { code, "Apple", 2.5, true }).ToArray());
+                harness.Indicator.Port = refusing.Port;
+                refusing.Dispose();
+                harness.Click(Download);
+                harness.Indicator.Port = closing.Port;
+                harness.Click(Download);
+                Assert.Equal(4, harness.Messages.Count);
+                Assert.DoesNotContain("Transfer complete", harness.Messages);
+            }
+        }
+
+        [Fact]
         public void DownloadOfAnEmptyGridSendsNothing()
         {
             using (Harness harness = new Harness())
@@ -74,6 +93,24 @@ namespace DataEditorTests
                     Assert.True(harness.WaitFor(() => harness.Messages.Contains("Complete.")));
                     Assert.Equal(handshaking ? "Apple" : "Ap\x13ple\x11", harness.Table.Rows[0]["Name"]);
                 }
+            }
+            // XOFF in answer to the clear holds the records until XON comes a second later.
+            using (Peer peer = new Peer(command =>
+            {
+                System.Threading.Thread.Sleep(command.StartsWith("10") ? 0 : 1000);
+                return command.StartsWith("10") ? "\x13" : "\x11";
+            }))
+            using (Harness harness = new Harness())
+            {
+                harness.Indicator.Port = peer.Port;
+                harness.Indicator.Handshaking = true;
+                harness.Indicator.Delay = 100;
+                harness.Rows(new object[] { 7, "Apple", 2.5, true }, new object[] { 8, "Pear", 1.0, false });
+                Stopwatch watch = Stopwatch.StartNew();
+                harness.Click(Download);
+                Assert.InRange(watch.Elapsed.TotalSeconds, 1, 3);
+                Assert.True(harness.WaitFor(() => peer.Closed));
+                Assert.EndsWith("8,Pear,1,False\r\nENDofDB\r\n", peer.Received);
             }
         }
 
