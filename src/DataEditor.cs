@@ -332,9 +332,9 @@ namespace Raldevik
                     port.SoftwareFlowControl = SerialPort.SerialSoftwareFlowControl.XonXoff;
                     port.StopBits = SerialPort.SerialStopBits.One;
                     port.ParityBits = Database.Indicator.Parity;
-                    // The port number is formatted to at least two digits and parsed as a
-                    // SerialCommPort member name. For example, 3 becomes "03". A number with no
-                    // matching member throws, and that exception is reported by the catch below.
+                    // The port number is formatted to at least two digits, so 3 becomes "03", and
+                    // Enum.Parse reads that digit string as a SerialCommPort value, not as a member
+                    // name. A number with no matching member is therefore not rejected here.
                     string enumName = string.Format("{0:0#}", Database.Indicator.Port);
                     port.Port = (SerialPort.SerialCommPort)Enum.Parse(typeof(SerialPort.SerialCommPort), enumName);
                     port.Open();
