@@ -97,8 +97,12 @@ namespace DataEditorTests
             // XOFF in answer to the clear holds the records until XON comes a second later.
             using (Peer peer = new Peer(command =>
             {
-                System.Threading.Thread.Sleep(command.StartsWith("10") ? 0 : 1000);
-                return command.StartsWith("10") ? "\x13" : "\x11";
+                if (command.StartsWith("10"))
+                {
+                    return "\x13";
+                }
+                System.Threading.Thread.Sleep(1000);
+                return "\x11";
             }))
             using (Harness harness = new Harness())
             {
